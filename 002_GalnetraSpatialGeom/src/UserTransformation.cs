@@ -1,0 +1,74 @@
+using System;
+
+namespace Galnetra.Spatial.Geom
+{
+	/// <summary>
+	/// Summary description for UserTransformation.
+	/// </summary>
+	public class UserTransformation : ITransformation
+	{
+		private ITransformation m_trans;
+		private string m_assemblyName;
+		private string m_params;
+
+		/// <summary>
+		/// Sets up a transformation which use external implement
+		/// </summary>
+		/// <param name="assemblyName">dll file name, which should contains ITransformation data type</param>
+		/// <param name="parameters">parameters which passed to TransformParams</param>
+		/// <see cref="ITransformation"/>
+		public UserTransformation(string assemblyName, string parameters)
+		{
+			// Loading fails with an exception if the file cannot be found or loaded.
+			System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFrom(assemblyName);
+			m_assemblyName = assemblyName;
+
+			Type type, interfaceType;
+			// The first type found that implements ITransformation is used; later matches are
+			// ignored, and if none match m_trans stays null and TransformCoord will throw.
+			foreach (Type t in assembly.GetTypes())
+			{
+				type = t;
+				foreach (Type it in type.GetInterfaces())
+				{
+					interfaceType = it;
+					if (interfaceType.Equals(typeof(ITransformation)))
+					{
+						m_trans = (ITransformation)System.Activator.CreateInstance(type);
+						// The parameters go to the loaded instance; the TransformParams property
+						// below stores a separate value and does not reach that instance.
+						m_trans.TransformParams = parameters;
+						return;
+					}
+				}
+			}	
+		}
+	
+		public string AssemblyName
+		{
+			get { return m_assemblyName; }
+		}
+
+		#region ITransformation 成员
+
+		public Coordinate TransformCoord(Coordinate c)
+		{
+			return m_trans.TransformCoord(c);
+		}
+
+		public string TransformParams
+		{
+			get
+			{
+				return this.m_params;
+				
+			}
+			set
+			{
+				this.m_params = value;
+			}
+		}
+
+		#endregion
+	}
+}
