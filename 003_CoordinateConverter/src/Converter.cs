@@ -29,19 +29,19 @@ namespace CoordinateConverter
             if(InSystem == null) throw new Exceptions.InSystemException("System is not set");
             if(OutSystem == null) throw new Exceptions.OutSystemException("System is not set");
             
-            // Zone fields left unset in the configuration default to Undefiend1 and ThreeStopnie
+            // Zone fields left unset in the configuration default to Zn1 and Zw3
             // on both sides.
             Transformation trans = new Transformation();
             trans.CoordSystemIn = InSystem.System;
-            trans.ZoneNumberIn = InSystem.ZoneNumber.HasValue ? InSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Undefiend1;
-            trans.ZoneWidthIn = InSystem.ZoneWidth.HasValue ? InSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.ThreeStopnie;
+            trans.ZoneNumberIn = InSystem.ZoneNumber.HasValue ? InSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Zn1;
+            trans.ZoneWidthIn = InSystem.ZoneWidth.HasValue ? InSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.Zw3;
 
             trans.CoordSystemOut = OutSystem.System;
-            trans.ZoneNumberOut = OutSystem.ZoneNumber.HasValue ? OutSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Undefiend1;
-            trans.ZoneWidthOut = OutSystem.ZoneWidth.HasValue ? OutSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.ThreeStopnie;
+            trans.ZoneNumberOut = OutSystem.ZoneNumber.HasValue ? OutSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Zn1;
+            trans.ZoneWidthOut = OutSystem.ZoneWidth.HasValue ? OutSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.Zw3;
 
             // No correction is applied to any conversion.
-            trans.Correction = Transformation.Correction65.Brak;
+            trans.Correction = Transformation.Correction65.None;
 
             List<Point> convertedPoints = new List<Point>();
             int i = 0;

@@ -225,7 +225,7 @@ namespace CoordinateConverter.Config
         }
 
         /// <summary>
-        /// Optional; Converter.Convert substitutes Undefiend1 when no zone number is given.
+        /// Optional; Converter.Convert substitutes Zn1 when no zone number is given.
         /// </summary>
         [ConfigurationProperty("zoneNumber", IsRequired = false)]
         public Transformation.ZoneNumber? ZoneNumber
@@ -234,7 +234,7 @@ namespace CoordinateConverter.Config
         }
 
         /// <summary>
-        /// Optional; Converter.Convert substitutes ThreeStopnie when no zone width is given.
+        /// Optional; Converter.Convert substitutes Zw3 when no zone width is given.
         /// </summary>
         [ConfigurationProperty("zoneWidth", IsRequired = false)]
         public Transformation.ZoneWidth? ZoneWidth
