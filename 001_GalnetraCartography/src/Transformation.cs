@@ -226,7 +226,7 @@ namespace Galnetra.Cartography {
 			// earlier elements already converted.
 			if(outX.Length != outY.Length ||
 				outY.Length != outZ.Length ||
-				inZ.Length != inX.Length ||
+				outZ.Length != inX.Length ||
 				inX.Length != inY.Length ||
 				inY.Length != inZ.Length)
 				throw new TransformationException("Bad lengths for tables");
