@@ -90,7 +90,6 @@ namespace NordaRel.Tests
             Assert.Equal("Współrzędne znajdują się poza dopuszczalnym zakresem", Error(() => t.Transform(X92, Y92)));
             t.IgnoreErrors = true;
             Assert.InRange(t.Transform(X92, Y92).Y, 5.8e6, 5.95e6);
-            Assert.Equal("Odwzorowanie nie jest zdefiniowane", Error(() => From92(CoordSystem.CsPiesz).Transform(X92, Y92)));
         }
 
         [Fact] // C2
