@@ -26,7 +26,7 @@ static PJ_CONTEXT *ctx;
 
 /* PROJ objects made so far, keyed by the definitions they join ("" = geodetic system of from). */
 #define CACHE_SIZE 64
-static struct { char from[160], to[160]; PJ *pj; } cache[CACHE_SIZE];
+static struct { char from[256], to[256]; PJ *pj; } cache[CACHE_SIZE];
 static int cached;
 
 /*
@@ -60,7 +60,9 @@ static int crs_def(char *def, int cs, int zone, int width, int out)
 	case CsBLHWGS84: code = 4326; break;
 	case CsXYZWGS84: code = 4978; break;
 	case CsXYZKrassovsky:
-		strcpy(def, "+proj=geocent +ellps=krass +towgs84=33.4,-146.6,-76.3,-0.359,-0.053,0.844,-0.84 +units=m +type=crs");
+		/* named datum: PROJ joins it to its own transformations for Pulkovo 1942(58) */
+		strcpy(def, "GEODCRS[\"Pulkovo 1942(58)\",DATUM[\"Pulkovo 1942(58)\",ELLIPSOID[\"Krassowsky 1940\",6378245,298.3]],"
+			"CS[Cartesian,3],AXIS[\"X\",geocentricX],AXIS[\"Y\",geocentricY],AXIS[\"Z\",geocentricZ],LENGTHUNIT[\"metre\",1]]");
 		return 0;
 	default:
 		return cs < 0 || cs >= CsCount ? ERR_SYSTEM : ERR_NO_SYSTEM;
@@ -142,7 +144,7 @@ int geoCartoTrans_convertEx(double *outx, double *outy, double *outz,
 	int coordIn, int coordOut, int zoneIn, int zoneOut, int zoneInWidth, int zoneOutWidth,
 	int ignoreErrors, int correct65MatToEmp, int correct65EmpToMat)
 {
-	char in[160], out[160];
+	char in[256], out[256];
 	int err;
 	PJ *pj;
 	PJ_COORD c, r;
@@ -173,7 +175,7 @@ int geoCartoTrans_convertEx(double *outx, double *outy, double *outz,
 int geoCartoTrans_getCoordSysRange(double *pBlb, double *pLlb, double *pBru, double *pLru,
 	int coordIn, int zoneIn, int zoneInWidth)
 {
-	char def[160];
+	char def[256];
 	int err;
 	if (!pBlb || !pLlb || !pBru || !pLru)
 		return ERR_NULL;

@@ -44,7 +44,7 @@ namespace Galnetra.Spatial.Geom
 		public Coordinate Coordinate 
 		{
 			get {return m_coord;}
-			set {m_coord=value;}
+			set {m_coord=value; m_env=new Envelope(m_coord.X,m_coord.Y); }
 		}
 
 

@@ -60,6 +60,8 @@ namespace NordaRel.Tests
             Assert.Equal(GeometryType.Polygon, copy.GetGeometryType());
 
             Assert.True(new Point(1, 2).Contains(new Point(1, 2)));
+            var moved = new Point(3, 4) { Coordinate = C(10, 20) };
+            Assert.Equal(new Envelope(10, 20, 10, 20), moved.Envelope);
             Assert.True(new Point(Coordinate.Empty).IsEmpty);
             var mp = new MultiPoint(new[] { C(0, 0), C(4, -1) });
             Assert.Equal(2, mp.NumGeometries);
