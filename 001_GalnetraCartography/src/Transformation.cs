@@ -202,8 +202,8 @@ namespace Galnetra.Cartography {
 				(int)ZoneNumberIn, (int)ZoneNumberOut,
 				(int)ZoneWidthIn, (int)ZoneWidthOut,
 				miIgnoreErrors,
-				miCorrect65EmpToMat,
-				miCorrect65MatToEmp);
+				miCorrect65MatToEmp,
+				miCorrect65EmpToMat);
 
 			// An out-of-range result (-20) is let through only when IgnoreErrors is set. Every
 			// other nonzero code throws. A code of 0 reaches ThrowException, which returns without
