@@ -225,7 +225,7 @@ namespace Galnetra.Spatial.Geom
         }
 
         /// <summary>
-        /// Polygon holes are subtracted, but for MultiPolygon only the exterior rings are summed.
+        /// Polygon holes are subtracted, in a MultiPolygon from each of its polygons.
         /// </summary>
         public static double GeometryArea(Geometry g)
         {
@@ -241,7 +241,7 @@ namespace Galnetra.Spatial.Geom
             {
                 MultiPolygon mulPoly = (MultiPolygon)g;
                 for (int i = 0; i < mulPoly.NumGeometries; i++)
-                    area = area + RingArea(mulPoly[i].ExteriorRing.Coordinates);
+                    area = area + GeometryArea(mulPoly[i]);
             }
             return area;
         }

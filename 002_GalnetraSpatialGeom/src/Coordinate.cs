@@ -55,8 +55,7 @@ namespace Galnetra.Spatial.Geom
         }
 
         /// <summary>
-        /// Only X and Y are compared. GetHashCode is not tied to these fields, so hash-based
-        /// lookups may not treat equal coordinates as the same.
+        /// Only X and Y are compared.
         /// </summary>
         public override bool Equals(object o)
         {
@@ -68,7 +67,7 @@ namespace Galnetra.Spatial.Geom
             if (o is Coordinate == false) return false;
             Coordinate c = (Coordinate)o;
             if (X == c.X && Y == c.Y ) return true;
-            else if (X == -99999999999999 && c.Y == -99999999999999 ) return true;
+            else if (X == -99999999999999 && c.X == -99999999999999 ) return true;
             return false;
         }
 
@@ -77,13 +76,16 @@ namespace Galnetra.Spatial.Geom
             if (o is Coordinate == false) return false;
             Coordinate c = (Coordinate)o;
             if (X == c.X && Y == c.Y && Z == c.Z) return true;
-            else if (X == -99999999999999 && c.Y == -99999999999999 && c.Z == -99999999999999) return true;
+            else if (X == -99999999999999 && c.X == -99999999999999 && Z == c.Z) return true;
             return false;
         }
 
+        /// <summary>
+        /// Hashes X alone: coordinates that both carry the empty marker in X are equal whatever Y.
+        /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return X.GetHashCode();
         }
 
         public static bool operator == (Coordinate a, Coordinate b)
@@ -110,7 +112,7 @@ namespace Galnetra.Spatial.Geom
         public string ToXml()
         {
             StringBuilder sb = new StringBuilder(100);
-            sb.AppendFormat("<Coord>{0:0.000},{1:0.000}</Coord>",X,Y);
+            sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "<Coord>{0:0.000},{1:0.000}</Coord>",X,Y);
             return sb.ToString();
         }
 
@@ -156,10 +158,9 @@ namespace Galnetra.Spatial.Geom
         public static Coordinate FromXml(XmlNode node)
         {
             string[] v = node.InnerText.Split(new char[] { ',' });
-            // Fewer than two comma-separated values gives (0,0,0), not Empty. Parsing uses the
-            // current culture.
+            // Fewer than two comma-separated values gives (0,0,0), not Empty.
             if (v.Length < 2) return default(Coordinate);
-            return new Coordinate(double.Parse(v[0]), double.Parse(v[1]));
+            return new Coordinate(double.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }

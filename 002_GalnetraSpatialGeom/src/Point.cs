@@ -114,7 +114,7 @@ namespace Galnetra.Spatial.Geom
 		{
 			System.Text.StringBuilder sb=new System.Text.StringBuilder(100);
 			// Writes three decimals, so reading it back loses any finer precision.
-			sb.AppendFormat("<Point>{0:0.000},{1:0.000}</Point>",m_coord.X,m_coord.Y);
+			sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture,"<Point>{0:0.000},{1:0.000}</Point>",m_coord.X,m_coord.Y);
 			
 			return sb.ToString();
 		}
@@ -130,7 +130,7 @@ namespace Galnetra.Spatial.Geom
 			string []s=sText.Split(ch);
 			if (s.Length<2) return null;
 			else 
-				return new Point(double.Parse(s[0]),double.Parse(s[1]));
+				return new Point(double.Parse(s[0],System.Globalization.CultureInfo.InvariantCulture),double.Parse(s[1],System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 	}

@@ -80,8 +80,7 @@ namespace Galnetra.Spatial.Geom
 		public Point Origin
 		{
 			get { return m_point; }
-			// Setting Origin does not update the envelope set in the constructor.
-			set { m_point = value; }
+			set { m_point = value; m_env = new Envelope(m_point.X, m_point.Y); }
 		}
 		/// <summary>
 		/// Gets or sets the Text string
@@ -179,8 +178,7 @@ namespace Galnetra.Spatial.Geom
 		/// <returns></returns>
 		public override Geometry Transform(ITransformation trans)
 		{
-			// Returns a Point, not a Text, so the string and rotation are lost after transforming.
-			return m_point.Transform(trans);
+			return new Text((Point)m_point.Transform(trans), m_Text, m_rotation);
 		}
 
 		/// <summary>
@@ -189,10 +187,8 @@ namespace Galnetra.Spatial.Geom
 		/// <returns></returns>
 		public override string ToXml()
 		{
-			// The text is inserted without escaping, so characters such as < or & produce invalid
-			// XML.
 			return string.Format("<Text>{0}<Value>{1}</Value></Text>",
-				m_point.Coordinate.ToXml(), m_Text);
+				m_point.Coordinate.ToXml(), System.Security.SecurityElement.Escape(m_Text));
 		}
 		#endregion
 	}
@@ -271,7 +267,7 @@ namespace Galnetra.Spatial.Geom
 		public Point Origin
 		{
 			get { return m_point; }
-			set { m_point = value; }
+			set { m_point = value; m_env = new Envelope(m_point.X, m_point.Y); }
 		}
 
 		public string Name
@@ -342,15 +338,14 @@ namespace Galnetra.Spatial.Geom
 
 		public override Geometry Transform(ITransformation trans)
 		{
-			// The result is a Point, so name, rotation and scale are dropped.
-			return m_point.Transform(trans);
+			return new Symbol((Point)m_point.Transform(trans), m_name, m_rotation, m_scalex, m_scaley);
 		}
 
 		public override string ToXml()
 		{
 			// Rotation and scale are not written to the XML.
 			return string.Format("<Symbol>{0}<Name>{1}</Name></Symbol>",
-				m_point.Coordinate.ToXml(), m_name);
+				m_point.Coordinate.ToXml(), System.Security.SecurityElement.Escape(m_name));
 		}
 
 		#endregion

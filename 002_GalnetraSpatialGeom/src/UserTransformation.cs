@@ -24,20 +24,20 @@ namespace Galnetra.Spatial.Geom
 			m_assemblyName = assemblyName;
 
 			Type type, interfaceType;
-			// The first type found that implements ITransformation is used; later matches are
-			// ignored, and if none match m_trans stays null and TransformCoord will throw.
+			// The first concrete type found that implements ITransformation is used; later matches
+			// are ignored, and if none match m_trans stays null and TransformCoord will throw.
 			foreach (Type t in assembly.GetTypes())
 			{
 				type = t;
 				foreach (Type it in type.GetInterfaces())
 				{
 					interfaceType = it;
-					if (interfaceType.Equals(typeof(ITransformation)))
+					if (interfaceType.Equals(typeof(ITransformation)) && !type.IsAbstract)
 					{
 						m_trans = (ITransformation)System.Activator.CreateInstance(type);
-						// The parameters go to the loaded instance; the TransformParams property
-						// below stores a separate value and does not reach that instance.
-						m_trans.TransformParams = parameters;
+						// The TransformParams property below hands the parameters on to the loaded
+						// instance.
+						TransformParams = parameters;
 						return;
 					}
 				}
@@ -66,6 +66,7 @@ namespace Galnetra.Spatial.Geom
 			set
 			{
 				this.m_params = value;
+				m_trans.TransformParams = value;
 			}
 		}
 

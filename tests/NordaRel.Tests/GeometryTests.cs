@@ -88,6 +88,8 @@ namespace NordaRel.Tests
             Assert.True(coll.Contains(C(5, 6)));
             Assert.Equal(GeometryType.GeometryCollection, coll.GetGeometryType());
             Assert.Equal("A", ((Text)text.Clone()).Value);
+            text.Origin = new Point(7, 8);
+            Assert.Equal(new Envelope(7, 8, 7, 8), text.Envelope);
             Assert.Equal(GeometryType.Symbol, symbol.GetGeometryType());
 
             using (var raster = new Raster(new Bitmap(2, 2), new Envelope(0, 0, 10, 5)))
@@ -102,12 +104,20 @@ namespace NordaRel.Tests
         [Fact] // G2
         public void Xml_WriteAndReadBack()
         {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            Assert.Equal("<Coord>1.500,-2.000</Coord>", C(1.5, -2).ToXml());
-            Assert.Equal(C(1.5, -2), Coordinate.FromXml(Xml(C(1.5, -2).ToXml())));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
+            try
+            {
+                Assert.Equal("<Coord>1.500,-2.000</Coord>", C(1.5, -2).ToXml());
+                Assert.Equal(C(1.5, -2), Coordinate.FromXml(Xml(C(1.5, -2).ToXml())));
+                Assert.Equal(C(3.25, 4), Point.FromXml(Xml(new Point(3.25, 4).ToXml())).Coordinate);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal(default(Coordinate), Coordinate.FromXml(Xml("<Coord>1</Coord>")));
-            var point = Point.FromXml(Xml(new Point(3.25, 4).ToXml()));
-            Assert.Equal(C(3.25, 4), point.Coordinate);
+            Assert.Equal("a < b & c", Xml(new Text(0, 0, "a < b & c").ToXml())["Value"].InnerText);
             Assert.Null(Point.FromXml(Xml("<Point>7</Point>")));
             var line = LineString.FromXml(Xml(Square(0, 0, 2).ToXml()));
             Assert.Equal(new[] { C(0, 0), C(2, 0), C(2, 2), C(0, 2), C(0, 0) }, line.Coordinates);
@@ -133,9 +143,13 @@ namespace NordaRel.Tests
             Assert.Equal(C(11, 0), new SimilarityTransformation(10, 0, 0, 0).TransformCoord(C(1, 0)));
 
             var user = new UserTransformation(typeof(ShiftX).Assembly.Location, "7");
-            var moved = (GeometryCollection)new GeometryCollection(new Geometry[] { new MultiPoint(new[] { C(1, 2) }), new Text(0, 0, "t") }).Transform(user);
+            var moved = (GeometryCollection)new GeometryCollection(new Geometry[] { new MultiPoint(new[] { C(1, 2) }), new Text(0, 0, "t", 1) }).Transform(user);
             Assert.Equal(C(8, 2), ((MultiPoint)moved[0]).Coordinates[0]);
-            Assert.IsType<Point>(moved[1]);
+            var text = (Text)moved[1];
+            Assert.Equal("t", text.Value);
+            Assert.Equal(1, text.Rotation);
+            var symbol = (Symbol)new Symbol(0, 0, "S", 1, 2, 3).Transform(user);
+            Assert.Equal(new object[] { "S", 1.0, 2.0, 3.0, 7.0 }, new object[] { symbol.Name, symbol.Rotation, symbol.ScaleX, symbol.ScaleY, symbol.Origin.X });
             Assert.Equal(new Envelope(7, 0, 8, 2), moved.Envelope);
         }
 
@@ -174,7 +188,7 @@ namespace NordaRel.Tests
             Assert.Equal(16, Algorithms.RingArea(reversed));
             Assert.Equal(0, Algorithms.RingArea(new[] { C(0, 0), C(1, 1) }));
             Assert.Equal(15, Algorithms.GeometryArea(poly));
-            Assert.Equal(17, Algorithms.GeometryArea(new MultiPolygon(new[] { poly, new Polygon(Square(9, 9, 1)) })));
+            Assert.Equal(16, Algorithms.GeometryArea(new MultiPolygon(new[] { poly, new Polygon(Square(9, 9, 1)) })));
             Assert.Equal(0, Algorithms.GeometryArea(Square(0, 0, 1)));
             Assert.Equal(16, Algorithms.GeometryLength(poly));
             Assert.Equal(20, Algorithms.GeometryLength(new MultiPolygon(new[] { poly, new Polygon(Square(9, 9, 1)) })));
