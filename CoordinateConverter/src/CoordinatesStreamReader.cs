@@ -165,8 +165,8 @@ namespace CoordinateConverter
                     if((double.TryParse(splitted[1], NumberStyles.Float, Cultures.DecimalDotCulture, out x) || double.TryParse(splitted[1], NumberStyles.Float, Cultures.DecimalCommaCulture, out x)) &&
                         (double.TryParse(splitted[2], NumberStyles.Float, Cultures.DecimalDotCulture, out y) || double.TryParse(splitted[2], NumberStyles.Float, Cultures.DecimalCommaCulture, out y)))
                     {
-                        ((Point)info.InPoint).X = _areXYSwapped ? y : x;
-                        ((Point)info.InPoint).Y = _areXYSwapped ? x : y;
+                        info.InPoint.X = _areXYSwapped ? y : x;
+                        info.InPoint.Y = _areXYSwapped ? x : y;
 
                         // Fields after the coordinates are kept only when rewriting text;
                         // otherwise OtherText stays null.
@@ -190,8 +190,8 @@ namespace CoordinateConverter
                 {
                     if((double.TryParse(splitted[0], NumberStyles.Float, Cultures.DecimalDotCulture, out x) || double.TryParse(splitted[0], NumberStyles.Float, Cultures.DecimalCommaCulture, out x)) && (double.TryParse(splitted[1], NumberStyles.Float, Cultures.DecimalDotCulture, out y) || double.TryParse(splitted[1], NumberStyles.Float, Cultures.DecimalCommaCulture, out y)))
                     {
-                        ((Point)info.InPoint).X = _areXYSwapped ? y : x;
-                        ((Point)info.InPoint).Y = _areXYSwapped ? x : y;
+                        info.InPoint.X = _areXYSwapped ? y : x;
+                        info.InPoint.Y = _areXYSwapped ? x : y;
 
                         if (_rewriteText && splitted.Length > 2)
                         {

@@ -68,7 +68,7 @@ namespace Galnetra.Spatial.Geom
             Coordinate p;
             for (int idx = 0; idx < len / 2; idx++)
             {
-                p = (Coordinate)pts[len - idx - 1];
+                p = pts[len - idx - 1];
                 pts[len - idx - 1] = pts[idx];
                 pts[idx] = p;
             }
@@ -197,7 +197,7 @@ namespace Galnetra.Spatial.Geom
         {
             // Fewer than 3 points cannot enclose an area.
             if (ring.Length < 3) return 0;
-            double area = 0; ;
+            double area = 0;
             double x0 = ring[0].X, y0 = ring[0].Y;
             double x2, x1, y2, y1;
             // Fan triangulation from ring[0]. Each term is twice the signed area of the triangle

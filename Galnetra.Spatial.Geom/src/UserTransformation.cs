@@ -23,18 +23,15 @@ namespace Galnetra.Spatial.Geom
 			System.Reflection.Assembly assembly = System.Reflection.Assembly.LoadFrom(assemblyName);
 			m_assemblyName = assemblyName;
 
-			Type type, interfaceType;
 			// The first concrete type found that implements ITransformation is used; later matches
 			// are ignored, and if none match m_trans stays null and TransformCoord will throw.
 			foreach (Type t in assembly.GetTypes())
 			{
-				type = t;
-				foreach (Type it in type.GetInterfaces())
+				foreach (Type it in t.GetInterfaces())
 				{
-					interfaceType = it;
-					if (interfaceType.Equals(typeof(ITransformation)) && !type.IsAbstract)
+					if (it.Equals(typeof(ITransformation)) && !t.IsAbstract)
 					{
-						m_trans = (ITransformation)System.Activator.CreateInstance(type);
+						m_trans = (ITransformation)System.Activator.CreateInstance(t);
 						// The TransformParams property below hands the parameters on to the loaded
 						// instance.
 						TransformParams = parameters;

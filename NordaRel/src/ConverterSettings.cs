@@ -23,8 +23,7 @@ namespace NordaRel
             if (ConfigSettings == null)
             {
                 //Jeśli nie odnaleziono - zglasza wyjątek
-                var configEx = new System.Configuration.ConfigurationErrorsException("W pliku konfiguracyjnym nie odnaleziono sekcji \"conversionSettings\".\nAplikacja zostanie zamknięta.");
-                throw configEx;
+                throw new System.Configuration.ConfigurationErrorsException("W pliku konfiguracyjnym nie odnaleziono sekcji \"conversionSettings\".\nAplikacja zostanie zamknięta.");
             }
             //inicjalizacja wartościami domyślnymi
             AreXYSwapped = false;

@@ -80,7 +80,7 @@ namespace NordaRel.Views
             {
                 // The transformation key is compared without regard to case, e.g. "abc" matches
                 // "ABC".
-                if (conv.Key.ToString().ToUpper() == args[3].ToUpper())
+                if (conv.Key.ToUpper() == args[3].ToUpper())
                 {
                     currentConv = conv;
                     found = true;
@@ -98,8 +98,8 @@ namespace NordaRel.Views
                 // Each remaining option accepts only its two letters, in any case; anything else
                 // prints a message and stops without converting.
                 WriteType writeType = WriteType.OnlyOutput;
-                if (args[4].ToString().ToUpper() == "O") { writeType = WriteType.OnlyOutput; }
-                else if (args[4].ToString().ToUpper() == "A") { writeType = WriteType.All; }
+                if (args[4].ToUpper() == "O") { writeType = WriteType.OnlyOutput; }
+                else if (args[4].ToUpper() == "A") { writeType = WriteType.All; }
                 else
                 {
                     Console.WriteLine("Wywołanie aplikacją z nieobsługiwanym parametrem (Zapis wyników)");
@@ -108,8 +108,8 @@ namespace NordaRel.Views
 
                 bool xyswapped = false;
                 // "YX" means swapped axes; "XY" keeps the order.
-                if(args[5].ToString().ToUpper() == "XY" || args[5].ToString().ToUpper() == "YX")
-                    xyswapped = args[5].ToString().ToUpper() == "YX";
+                if(args[5].ToUpper() == "XY" || args[5].ToUpper() == "YX")
+                    xyswapped = args[5].ToUpper() == "YX";
                 else
                 {
                     Console.WriteLine("Wywołanie aplikacją z nieobsługiwanym parametrem (Format zapisu)");
@@ -118,8 +118,8 @@ namespace NordaRel.Views
 
                 bool isNumberFirst = true;
                 // "T" means the file has a point number first, "N" means it has none.
-                if(args[6].ToString().ToUpper() == "T" || args[6].ToString().ToUpper() == "N")
-                    isNumberFirst = args[6].ToString().ToUpper() == "T";
+                if(args[6].ToUpper() == "T" || args[6].ToUpper() == "N")
+                    isNumberFirst = args[6].ToUpper() == "T";
                 else
                 {
                     Console.WriteLine("Wywołanie aplikacją z nieobsługiwanym parametrem (Numer punktu)");
