@@ -33,12 +33,12 @@ namespace CoordinateConverter
             // on both sides.
             Transformation trans = new Transformation();
             trans.CoordSystemIn = InSystem.System;
-            trans.ZoneNumberIn = InSystem.ZoneNumber.HasValue ? InSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Zn1;
-            trans.ZoneWidthIn = InSystem.ZoneWidth.HasValue ? InSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.Zw3;
+            trans.ZoneNumberIn = InSystem.ZoneNumber.HasValue ? InSystem.ZoneNumber.Value : Transformation.ZoneNumber.Zn1;
+            trans.ZoneWidthIn = InSystem.ZoneWidth.HasValue ? InSystem.ZoneWidth.Value : Transformation.ZoneWidth.Zw3;
 
             trans.CoordSystemOut = OutSystem.System;
-            trans.ZoneNumberOut = OutSystem.ZoneNumber.HasValue ? OutSystem.ZoneNumber.Value : Galnetra.Cartography.Transformation.ZoneNumber.Zn1;
-            trans.ZoneWidthOut = OutSystem.ZoneWidth.HasValue ? OutSystem.ZoneWidth.Value : Galnetra.Cartography.Transformation.ZoneWidth.Zw3;
+            trans.ZoneNumberOut = OutSystem.ZoneNumber.HasValue ? OutSystem.ZoneNumber.Value : Transformation.ZoneNumber.Zn1;
+            trans.ZoneWidthOut = OutSystem.ZoneWidth.HasValue ? OutSystem.ZoneWidth.Value : Transformation.ZoneWidth.Zw3;
 
             // No correction is applied to any conversion.
             trans.Correction = Transformation.Correction65.None;

@@ -79,7 +79,7 @@ namespace CoordinateConverter
 
             try
             {
-                bool firsLine = true;
+                bool firstLine = true;
 
                 while (!streamReader.EndOfStream)
                 {
@@ -103,14 +103,14 @@ namespace CoordinateConverter
                         {
                             // Unparsable lines before the first valid point are skipped silently,
                             // which lets a header row through without an error event.
-                            if (!firsLine)
+                            if (!firstLine)
                             {
                                 if (ReadLineError != null) ReadLineError(this, new ReadLineErrorEventArgs(counter));
                             }
                         }
                         else
                         {
-                            if (firsLine) firsLine = false;
+                            if (firstLine) firstLine = false;
                             coordinates.Add(info);
                         }
                     }

@@ -102,7 +102,7 @@ namespace Galnetra.Cartography {
 		private static extern double geoCartoTrans_degToRad(double dDeg);
 
 		[DllImport("GeoCarto.dll", EntryPoint = "geoCartoTrans_radToDeg", SetLastError = true)]
-		private static extern double geoCartoTrans_radToDeg(double dDeg);
+		private static extern double geoCartoTrans_radToDeg(double dRad);
 
 		[DllImport("GeoCarto.dll", EntryPoint = "geoCartoTrans_radToDegMinSec", SetLastError = true)]
 		private static extern int geoCartoTrans_radToDegMinSec(ref double pdDeg, ref double pdMin, ref double pdSec, double dRad);

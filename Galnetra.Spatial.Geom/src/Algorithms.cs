@@ -23,21 +23,21 @@ namespace Galnetra.Spatial.Geom
         /// trailing partial group throws IndexOutOfRange, e.g. a 2D array of length 5 gives 2 slots
         /// but the loop still reads index 5.
         /// </summary>
-        public static Coordinate[] ConvertToPointArray(double[] ptst, bool threeD)
+        public static Coordinate[] ConvertToPointArray(double[] pts, bool threeD)
         {
             Coordinate[] ptsOut = null;
             int j = 0;
             if (threeD == true)
             {
-                ptsOut = new Coordinate[ptst.Length / 3];
-                for (int i = 0; i < ptst.Length; i += 3, j++)
-                    ptsOut[j] = new Coordinate(ptst[i], ptst[i + 1], ptst[i + 2]);
+                ptsOut = new Coordinate[pts.Length / 3];
+                for (int i = 0; i < pts.Length; i += 3, j++)
+                    ptsOut[j] = new Coordinate(pts[i], pts[i + 1], pts[i + 2]);
             }
             else
             {
-                ptsOut = new Coordinate[ptst.Length / 2];
-                for (int i = 0; i < ptst.Length; i += 2, j++)
-                    ptsOut[j] = new Coordinate(ptst[i], ptst[i + 1]);
+                ptsOut = new Coordinate[pts.Length / 2];
+                for (int i = 0; i < pts.Length; i += 2, j++)
+                    ptsOut[j] = new Coordinate(pts[i], pts[i + 1]);
             }
             return ptsOut;
         }

@@ -98,10 +98,10 @@ namespace Galnetra.Spatial.Geom
 
         public override Geometry Transform(ITransformation trans)
         {
-            Polygon[] pts = new Polygon[m_polygones.Length];
-            for (int idx = 0; idx < pts.Length; idx++)
-                pts[idx] = (Polygon)m_polygones[idx].Transform(trans);
-            return new MultiPolygon(pts);
+            Polygon[] polys = new Polygon[m_polygones.Length];
+            for (int idx = 0; idx < polys.Length; idx++)
+                polys[idx] = (Polygon)m_polygones[idx].Transform(trans);
+            return new MultiPolygon(polys);
         }
 
         public override string ToXml()

@@ -45,16 +45,16 @@ namespace NordaRel
 			
 			Converter converter = new Converter() { InSystem = new CoordinateSystem() { System = Model.Conversion.InSystem.CoordSystem, ZoneNumber = Model.Conversion.InSystem.ZoneNumber, ZoneWidth = Model.Conversion.InSystem.ZoneWidth }, OutSystem = new CoordinateSystem() { System = Model.Conversion.OutSystem.CoordSystem, ZoneNumber = Model.Conversion.OutSystem.ZoneNumber, ZoneWidth = Model.Conversion.OutSystem.ZoneWidth } };
 			
-			CoordinatesStreamReader coordinatesTextReader = new CoordinatesStreamReader(Model.Separator, this.Model.AreXYSwapped, this.Model.RewriteText,this.Model.IsNumberFirst);
+			CoordinatesStreamReader coordinatesStreamReader = new CoordinatesStreamReader(Model.Separator, this.Model.AreXYSwapped, this.Model.RewriteText,this.Model.IsNumberFirst);
 
 
             // The input stream is closed right after reading, before the output file or the log is
             // opened.
             using (FileStream fs = new FileStream(Model.InputFile, FileMode.Open, FileAccess.Read))
-                coordinatesTextReader.Read(fs);
+                coordinatesStreamReader.Read(fs);
 
             var inPoints = new List<CoordinateConverter.Point>();
-            foreach (var coordinateInfo in coordinatesTextReader.CoordinatesArray)
+            foreach (var coordinateInfo in coordinatesStreamReader.CoordinatesArray)
                 inPoints.Add(coordinateInfo.InPoint);
 
             // The output name has no extension yet; the log appends ".log" and the data file
@@ -84,7 +84,7 @@ namespace NordaRel
             // results are written back by index.
             for (int i = 0; i < outPoints.Length; i++)
             {
-                coordinatesTextReader.CoordinatesArray[i].OutPoint = outPoints[i];
+                coordinatesStreamReader.CoordinatesArray[i].OutPoint = outPoints[i];
             }
 
             using (TextWriter tw = new StreamWriter(pathOutputFile + Path.GetExtension(Model.InputFile)))
@@ -93,11 +93,11 @@ namespace NordaRel
                 {
                     // "wc" is a separator code that is written out as a tab; any other separator
                     // is written as given.
-                    CoordinateConverter.CoordinatesTextWriter.WriteAll(tw, Model.Separator == "wc" ? "\t" : Model.Separator, coordinatesTextReader.CoordinatesArray, "0.000",this.Model.RewriteText);
+                    CoordinateConverter.CoordinatesTextWriter.WriteAll(tw, Model.Separator == "wc" ? "\t" : Model.Separator, coordinatesStreamReader.CoordinatesArray, "0.000",this.Model.RewriteText);
                 }
                 else if (Model.WriteType == WriteType.OnlyOutput)
                 {
-                    CoordinateConverter.CoordinatesTextWriter.WriteOnlyOut(tw, Model.Separator == "wc" ? "\t" : Model.Separator, coordinatesTextReader.CoordinatesArray, "0.000",this.Model.RewriteText);
+                    CoordinateConverter.CoordinatesTextWriter.WriteOnlyOut(tw, Model.Separator == "wc" ? "\t" : Model.Separator, coordinatesStreamReader.CoordinatesArray, "0.000",this.Model.RewriteText);
                 }
             }
 
