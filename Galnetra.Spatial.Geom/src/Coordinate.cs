@@ -19,7 +19,7 @@ namespace Galnetra.Spatial.Geom
             X = x;
             Y = y;
             // A 2D coordinate carries the empty marker in Z.
-            Z = -99999999999999;
+            Z = Algorithms.Infinity;
         }
 
         public Coordinate(Double x, Double y, Double z)
@@ -41,17 +41,17 @@ namespace Galnetra.Spatial.Geom
             get
             {
                 Coordinate c;
-                c.X = -99999999999999;
-                c.Y = -99999999999999;
-                c.Z = -99999999999999;
+                c.X = Algorithms.Infinity;
+                c.Y = Algorithms.Infinity;
+                c.Z = Algorithms.Infinity;
                 return c;
             }
         }
 
         public Boolean IsEmpty
         {
-            get { return X== -99999999999999||
-                Y== -99999999999999; }
+            get { return X== Algorithms.Infinity||
+                Y== Algorithms.Infinity; }
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Galnetra.Spatial.Geom
             if (o is Coordinate == false) return false;
             Coordinate c = (Coordinate)o;
             if (X == c.X && Y == c.Y ) return true;
-            else if (X == -99999999999999 && c.X == -99999999999999 ) return true;
+            else if (X == Algorithms.Infinity && c.X == Algorithms.Infinity ) return true;
             return false;
         }
 
@@ -76,7 +76,7 @@ namespace Galnetra.Spatial.Geom
             if (o is Coordinate == false) return false;
             Coordinate c = (Coordinate)o;
             if (X == c.X && Y == c.Y && Z == c.Z) return true;
-            else if (X == -99999999999999 && c.X == -99999999999999 && Z == c.Z) return true;
+            else if (X == Algorithms.Infinity && c.X == Algorithms.Infinity && Z == c.Z) return true;
             return false;
         }
 

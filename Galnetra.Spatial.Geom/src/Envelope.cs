@@ -43,15 +43,15 @@ namespace Galnetra.Spatial.Geom
         /// </summary>
         public Envelope(Point[] pts)
         {
-            m_XMax = m_XMin = -99999999999999;
-            m_YMax = m_YMin = -99999999999999;
+            m_XMax = m_XMin = Algorithms.Infinity;
+            m_YMax = m_YMin = Algorithms.Infinity;
             this.Expand(pts);
         }
 
         public Envelope(Coordinate[] pts)
         {
-            m_XMax = m_XMin = -99999999999999;
-            m_YMax = m_YMin = -99999999999999;
+            m_XMax = m_XMin = Algorithms.Infinity;
+            m_YMax = m_YMin = Algorithms.Infinity;
             this.Expand(pts);
         }
 
@@ -93,10 +93,10 @@ namespace Galnetra.Spatial.Geom
         {
             get
             {
-                return m_XMin.CompareTo(-99999999999999) == 0 &&
-                    m_YMin.CompareTo(-99999999999999) == 0 &&
-                    m_XMax.CompareTo(-99999999999999) == 0 &&
-                    m_YMax.CompareTo(-99999999999999) == 0;
+                return m_XMin.CompareTo(Algorithms.Infinity) == 0 &&
+                    m_YMin.CompareTo(Algorithms.Infinity) == 0 &&
+                    m_XMax.CompareTo(Algorithms.Infinity) == 0 &&
+                    m_YMax.CompareTo(Algorithms.Infinity) == 0;
             }
         }
 
@@ -208,10 +208,10 @@ namespace Galnetra.Spatial.Geom
 
         public void Empty()
         {
-            m_XMin = -99999999999999;
-            m_YMin = -99999999999999;
-            m_XMax = -99999999999999;
-            m_YMax = -99999999999999;
+            m_XMin = Algorithms.Infinity;
+            m_YMin = Algorithms.Infinity;
+            m_XMax = Algorithms.Infinity;
+            m_YMax = Algorithms.Infinity;
         }
 
         public override int GetHashCode()

@@ -12,7 +12,7 @@ namespace Galnetra.Spatial.Geom
 		/// Every shape starts with this sentinel envelope; constructors of concrete shapes replace
 		/// it from their coordinates.
 		/// </summary>
-		protected Envelope m_env=new Envelope(-99999999999999,-99999999999999,-99999999999999,-99999999999999);
+		protected Envelope m_env=new Envelope(Algorithms.Infinity,Algorithms.Infinity,Algorithms.Infinity,Algorithms.Infinity);
 		protected Geometry() 
 		{
 		}
