@@ -31,7 +31,7 @@ namespace NordaRel.Tests
             return new Transformation { CoordSystemIn = CoordSystem.Cs92, CoordSystemOut = system, ZoneNumberOut = zone };
         }
 
-        [Fact] // C1
+        [Fact]
         public void Transform_KnownPointsThroughEveryOverload()
         {
             var t = From92(CoordSystem.Cs2000, ZoneNumber.Zn21);
@@ -74,7 +74,7 @@ namespace NordaRel.Tests
             Assert.Equal("Bad lengths for tables", Error(() => back.Transform(new double[1], new double[1], new double[1], new double[2], new double[2], new double[2])));
         }
 
-        [Fact] // C1: the library's codes
+        [Fact] // the library's codes
         public void Transform_ErrorsCarryTheLibrarysMessage()
         {
             Assert.Equal("Błędny numer pasa dla ukł. wejściowego", Error(() =>
@@ -91,7 +91,7 @@ namespace NordaRel.Tests
             Near(4637000, corrected.Transform(X92, Y92).Y, 100000);
         }
 
-        [Fact] // C1: IgnoreErrors lets only an out-of-range point through
+        [Fact] // IgnoreErrors lets only an out-of-range point through
         public void Transform_OutOfRange_IgnoreErrors()
         {
             var t = From92(CoordSystem.Cs2000, ZoneNumber.Zn15);
@@ -100,7 +100,7 @@ namespace NordaRel.Tests
             Assert.InRange(t.Transform(X92, Y92).Y, 5.8e6, 5.95e6);
         }
 
-        [Fact] // C2
+        [Fact]
         public void Angles()
         {
             double deg = 0, min = 0, sec = 0;
@@ -122,7 +122,7 @@ namespace NordaRel.Tests
             Near(24.12, sec, 1e-6);
         }
 
-        [Fact] // C3
+        [Fact]
         public void CoordSysRange()
         {
             double south = 0, west = 0, north = 0, east = 0;
@@ -134,7 +134,7 @@ namespace NordaRel.Tests
                 GetCoordSysRange(ref south, ref west, ref north, ref east, CoordSystem.Cs42, ZoneNumber.Zn15, (ZoneWidth)4)));
         }
 
-        [Fact] // C4
+        [Fact]
         public void CoordSysFromString_SetsOnlyWhatTheCodeNames()
         {
             var cs = CoordSystem.Cs92;
@@ -150,7 +150,7 @@ namespace NordaRel.Tests
             Assert.Equal(CoordSystem.Cs70, cs);
         }
 
-        [Fact] // K3
+        [Fact]
         public void Converter_ConvertsEveryPointOrNamesTheFailingOne()
         {
             var converter = new Converter

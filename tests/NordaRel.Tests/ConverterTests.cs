@@ -18,7 +18,7 @@ namespace NordaRel.Tests
             return new MemoryStream(Encoding.UTF8.GetBytes(text));
         }
 
-        [Fact] // K1
+        [Fact]
         public void Reader_SkipsHeader_ReportsLaterBadLines_KeepsTheRest()
         {
             var reader = new CoordinatesStreamReader("wc", false, true, true);
@@ -34,7 +34,7 @@ namespace NordaRel.Tests
             Assert.False(reader.IsLoadingCancelled);
         }
 
-        [Fact] // K1: separator, no number, swapped axes, text not kept
+        [Fact] // separator, no number, swapped axes, text not kept
         public void Reader_Options()
         {
             var reader = new CoordinatesStreamReader(";", true, false, false);
@@ -45,7 +45,7 @@ namespace NordaRel.Tests
             Assert.Null(point.OtherText);
         }
 
-        [Fact] // K1: line limit
+        [Fact] // line limit
         public void Reader_StopsAtTheLineLimit()
         {
             var reader = new CoordinatesStreamReader("wc", false, true, true);
@@ -54,7 +54,7 @@ namespace NordaRel.Tests
             Assert.True(reader.IsLoadingCancelled);
         }
 
-        [Fact] // K1: error paths
+        [Fact] // error paths
         public void Reader_Errors()
         {
             Assert.Throws<ArgumentException>(() => new CoordinatesStreamReader("", false, true, true));
@@ -72,7 +72,7 @@ namespace NordaRel.Tests
             Assert.Throws<TooMuchDataException>(() => limited.Read(Text("1 1 1\nx\n")));
         }
 
-        [Fact] // K2
+        [Fact]
         public void Writer_AllAndOnlyOut()
         {
             var points = new[]
@@ -94,7 +94,7 @@ namespace NordaRel.Tests
             Assert.Equal("", none.ToString());
         }
 
-        [Fact] // K4
+        [Fact]
         public void Settings_ReadTheConfiguration()
         {
             var settings = new ConverterSettings("conversionSettings");

@@ -44,7 +44,7 @@ namespace NordaRel.Tests
             return doc.DocumentElement;
         }
 
-        [Fact] // G1
+        [Fact]
         public void Geometries_EnvelopeCountsContainsClone()
         {
             var poly = new Polygon(Square(0, 0, 10), new[] { Square(2, 2, 2) });
@@ -101,7 +101,7 @@ namespace NordaRel.Tests
             }
         }
 
-        [Fact] // G2
+        [Fact]
         public void Xml_WriteAndReadBack()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
@@ -129,7 +129,7 @@ namespace NordaRel.Tests
             Assert.ThrowsAny<Exception>(() => Envelope.FromXml(Xml("<Envelope><Xmin>1</Xmin></Envelope>")));
         }
 
-        [Fact] // G3
+        [Fact]
         public void Transform_RigidSimilarityAndUser()
         {
             var poly = new Polygon(Square(0, 0, 1), new[] { Square(0.25, 0.25, 0.5) });
@@ -153,7 +153,7 @@ namespace NordaRel.Tests
             Assert.Equal(new Envelope(7, 0, 8, 2), moved.Envelope);
         }
 
-        [Fact] // G4
+        [Fact]
         public void Envelope_ExpandContainsIntersectsShiftEmpty()
         {
             var env = new Envelope(new[] { C(1, 1), C(3, -2) });
@@ -179,7 +179,7 @@ namespace NordaRel.Tests
             Assert.False(default(Envelope).IsEmpty);
         }
 
-        [Fact] // G5
+        [Fact]
         public void Measures_AreaLengthCentroidDistance()
         {
             var poly = new Polygon(Square(0, 0, 4), new[] { Square(1, 1, 1) });
@@ -201,7 +201,7 @@ namespace NordaRel.Tests
             Assert.Equal(-1, Algorithms.SegmentDistance(C(0, 0), C(2, 0), C(3, 1)));
         }
 
-        [Fact] // G6
+        [Fact]
         public void Predicates_InOnIntersectingClockwise()
         {
             var ring = Square(0, 0, 4).Coordinates;
@@ -244,7 +244,7 @@ namespace NordaRel.Tests
             Assert.Equal(ring[3], points[1]);
         }
 
-        [Fact] // G7
+        [Fact]
         public void Shapes_EllipseArcRotateArrays()
         {
             var ellipse = Algorithms.StrokeEllipse(1, 2, 3, 1, 0);

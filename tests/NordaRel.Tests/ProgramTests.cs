@@ -50,7 +50,7 @@ namespace NordaRel.Tests
             return (T)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
-        [Fact] // N2, N6
+        [Fact]
         public void CommandLine_ConvertsAndLogs()
         {
             string input;
@@ -65,7 +65,7 @@ namespace NordaRel.Tests
             Assert.Contains("Przekonwertowano 3 punktów.", log);
         }
 
-        [Fact] // N3
+        [Fact]
         public void CommandLine_RefusesBadArgumentsAndWritesNothing()
         {
             string input;
@@ -79,7 +79,7 @@ namespace NordaRel.Tests
             Assert.Equal(new[] { input }, Directory.GetFiles(dir));
         }
 
-        [Fact] // N5
+        [Fact]
         public void CommandLine_WithoutTheSection_SaysSoAndEnds()
         {
             string input;
@@ -95,7 +95,7 @@ namespace NordaRel.Tests
             Assert.Equal(new[] { input }, Directory.GetFiles(dir));
         }
 
-        [Fact] // N4
+        [Fact]
         public void Help_IsACompiledHelpFileBesideTheProgram()
         {
             var help = File.ReadAllBytes(Path.Combine(ProgramDir, "NordaRelformacja.chm"));
@@ -125,7 +125,7 @@ namespace NordaRel.Tests
             return caption;
         }
 
-        [Fact] // N1, N6
+        [Fact]
         public void Window_ConvertsThroughThePresenter()
         {
             string input;
